@@ -29,4 +29,9 @@ public static class AppPreferences
         get => Preferences.Get("DATABASENAME", string.Empty);
         set => Preferences.Set("DATABASENAME", value);
     }
+
+    /// <summary>
+    /// The POS file service's address; empty keeps the address the service client was generated with.
+    /// </summary>
+    public static string PosServiceUrl => Preferences.Get("POSSERVICEURL", string.Empty);
 }

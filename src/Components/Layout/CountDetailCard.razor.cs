@@ -5,6 +5,8 @@ using MudBlazor;
 using FendeTia.Data;
 using FendeTia.Data.Entities;
 using FendeTia.Services.Contracts;
+using Color = MudBlazor.Color;
+using Size = MudBlazor.Size;
 
 namespace FendeTia.Components.Layout;
 
@@ -18,7 +20,7 @@ public class CountDetailCard : ComponentBase
     private const string ActionItemClass = "d-flex align-center justify-center mud-width-full py-3";
 
     [Parameter]
-    public CountDetail CountDetail { get; set; } = new(string.Empty, 0, string.Empty, string.Empty, string.Empty);
+    public CountDetail CountDetail { get; set; } = new(string.Empty, 0, string.Empty, string.Empty, string.Empty, DateTime.UtcNow);
 
     [Parameter]
     public bool IsSelected { get; set; }
