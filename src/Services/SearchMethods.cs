@@ -55,11 +55,11 @@ public static class SearchMethods
         //try the UPCE code:
         if (code.IsUpce())
         {
-            // The existence check expands the six middle digits and appends a computed check
-            // digit, but the fetch below expands the whole code, so both keys must agree.
+            // The six middle digits expand to UPC-A, and a computed check digit completes the key
+            // that both the check and the fetch use.
             if (DataContext.HtUpcs.ContainsKey(code.Substring(1, 6).UpceToUpca()+code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()))
             {
-                string sku = (string)DataContext.HtUpcs[code.UpceToUpca()];
+                string sku = (string)DataContext.HtUpcs[code.Substring(1, 6).UpceToUpca()+code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()];
                 string[] ar = (string[])DataContext.HtSkus[sku];
                 descp = ar[1];
                 price = ar[2];
@@ -242,7 +242,7 @@ public static class SearchMethods
         {
             if (DataContext.HtUpcs.ContainsKey(code.Substring(1, 6).UpceToUpca() + code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()))
             {
-                sku = (string)DataContext.HtUpcs[code.UpceToUpca()];
+                sku = (string)DataContext.HtUpcs[code.Substring(1, 6).UpceToUpca() + code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()];
                 string[] ar = (string[])DataContext.HtSkus[sku];
                 descp = ar[1];
                 price = ar[2];

@@ -1,0 +1,16 @@
+using Bunit;
+
+namespace FendeTia.Tests;
+
+public class StartTests : AppTest
+{
+	[Fact]
+	public void MainScreenOpensEmptyWithTotals()
+	{
+		var screen = RenderMainScreen();
+
+		Assert.Contains("No Items Yet", screen.Markup);
+		Assert.Equal("Total: 0 Scans, 0 Items", screen.Find("footer").TextContent.Trim());
+		Assert.Contains("Scan QR Code", screen.Markup);
+	}
+}
