@@ -94,17 +94,25 @@ sealed class WebSocketWebViewManager : WebViewManager
 		});
 		var buffer = new byte[64 * 1024];
 		var message = new MemoryStream();
-		while (socket.State == WebSocketState.Open)
+		try
 		{
-			var received = await socket.ReceiveAsync(buffer, default);
-			if (received.MessageType == WebSocketMessageType.Close) break;
-			message.Write(buffer, 0, received.Count);
-			if (!received.EndOfMessage) continue;
-			MessageReceived(AppBaseUri, Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length));
-			message.SetLength(0);
+			while (socket.State == WebSocketState.Open)
+			{
+				var received = await socket.ReceiveAsync(buffer, default);
+				if (received.MessageType == WebSocketMessageType.Close) break;
+				message.Write(buffer, 0, received.Count);
+				if (!received.EndOfMessage) continue;
+				MessageReceived(AppBaseUri, Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length));
+				message.SetLength(0);
+			}
+			channel.Writer.TryComplete();
+			await sending;
 		}
-		channel.Writer.TryComplete();
-		await sending;
+		catch (WebSocketException)
+		{
+			// A closed tab or a reload drops the socket without a close handshake.
+			channel.Writer.TryComplete();
+		}
 	}
 
 	protected override async ValueTask DisposeAsyncCore()
