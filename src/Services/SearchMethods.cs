@@ -57,9 +57,11 @@ public static class SearchMethods
         {
             // The six middle digits expand to UPC-A, and a computed check digit completes the key
             // that both the check and the fetch use.
-            if (DataContext.HtUpcs.ContainsKey(code.Substring(1, 6).UpceToUpca()+code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()))
+            var upca = code.Substring(1, 6).UpceToUpca();
+            upca += upca.GetUpcCheckDigit();
+            if (DataContext.HtUpcs.ContainsKey(upca))
             {
-                string sku = (string)DataContext.HtUpcs[code.Substring(1, 6).UpceToUpca()+code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()];
+                string sku = (string)DataContext.HtUpcs[upca];
                 string[] ar = (string[])DataContext.HtSkus[sku];
                 descp = ar[1];
                 price = ar[2];
@@ -240,9 +242,11 @@ public static class SearchMethods
         //try the UPCE code:
         if (code.IsUpce())
         {
-            if (DataContext.HtUpcs.ContainsKey(code.Substring(1, 6).UpceToUpca() + code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()))
+            var upca = code.Substring(1, 6).UpceToUpca();
+            upca += upca.GetUpcCheckDigit();
+            if (DataContext.HtUpcs.ContainsKey(upca))
             {
-                sku = (string)DataContext.HtUpcs[code.Substring(1, 6).UpceToUpca() + code.Substring(1, 6).UpceToUpca().GetUpcCheckDigit()];
+                sku = (string)DataContext.HtUpcs[upca];
                 string[] ar = (string[])DataContext.HtSkus[sku];
                 descp = ar[1];
                 price = ar[2];
