@@ -49,7 +49,8 @@ public class CountingTests : AppTest
 
 		Type(screen, "TAG:AISLE7");
 		Type(screen, "777");
-		screen.WaitForAssertion(() => Assert.Contains("777 is not in the SKU list.", screen.Markup));
+		// The alert tone holds the main thread for a second, bUnit's whole default wait.
+		screen.WaitForAssertion(() => Assert.Contains("777 is not in the SKU list.", screen.Markup), TimeSpan.FromSeconds(5));
 		Type(screen, "1001");
 		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 1 Items", Footer(screen)));
 
@@ -62,12 +63,16 @@ public class CountingTests : AppTest
 	public void SavedListComesBackOnRestart()
 	{
 		WriteSkuList(Widget, Gadget);
-		Type(RenderMainScreen(), "1002");
+		var screen = RenderMainScreen();
+		Type(screen, "1002");
+		// The Enter handler goes on after the key returns; the restart begins once the entry shows.
+		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 6 Items", Footer(screen)));
 		DataContext.CountDetails.Clear();
 
 		var restarted = RenderMainScreen();
 
-		Assert.Equal("Total: 1 Scans, 6 Items", Footer(restarted));
+		// The spinner goes before the list is read back, so the footer is waited for as well.
+		restarted.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 6 Items", Footer(restarted)));
 		Assert.Contains("Red Gadget", restarted.Markup);
 	}
 
