@@ -40,6 +40,9 @@ public abstract class AppTest : BunitContext, IAsyncLifetime
 		}).GetAwaiter().GetResult();
 	}
 
+	protected const string Widget = "1001\tBlue Widget\t4.99\t1\t012345678905";
+	protected const string Gadget = "1002\tRed Gadget\t12.50\t6\t4006381333931";
+
 	protected string FilesDir => Path.Combine(Storage, "Android", "data", "com.caldelia.count", "files");
 
 	protected string ScanList => Path.Combine(FilesDir, "ScanList.txt");

@@ -10,9 +10,6 @@ namespace FendeTia.Tests;
 
 public class CountingTests : AppTest
 {
-	const string Widget = "1001\tBlue Widget\t4.99\t1\t012345678905";
-	const string Gadget = "1002\tRed Gadget\t12.50\t6\t4006381333931";
-
 	static void Type(IRenderedComponent<MainLayout> screen, string code)
 	{
 		var field = screen.Find("header.rounded-b-lg input");

@@ -9,7 +9,7 @@ public class ScanTests : AppTest
 	[Fact]
 	public void CameraScanAddsTheCodeAndGoesBack()
 	{
-		WriteSkuList("1001\tBlue Widget\t4.99\t1\t012345678905", "1002\tRed Gadget\t12.50\t6\t4006381333931");
+		WriteSkuList(Widget, Gadget);
 		// What the lens sees arrives on standard input.
 		using var lens = new AnonymousPipeServerStream(PipeDirection.Out);
 		using var seen = new StreamWriter(lens) { AutoFlush = true };
@@ -20,12 +20,12 @@ public class ScanTests : AppTest
 		screen.FindAll("header.rounded-b-lg button")[1].Click();
 		screen.WaitForAssertion(() => Assert.IsType<Pages.QrCodeScanner>(navigation.NavigationStack[^1]));
 		seen.WriteLine("012345678905");
-		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 1 Items", screen.Find("footer").TextContent.Trim()));
+		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 1 Items", Footer(screen)));
 		screen.WaitForAssertion(() => Assert.Single(navigation.NavigationStack));
 
 		screen.Find("footer button").Click();
 		seen.WriteLine("4006381333931");
-		screen.WaitForAssertion(() => Assert.Equal("Total: 2 Scans, 7 Items", screen.Find("footer").TextContent.Trim()));
+		screen.WaitForAssertion(() => Assert.Equal("Total: 2 Scans, 7 Items", Footer(screen)));
 		Assert.Equal("Red Gadget", DataContext.CountDetails[0].Description);
 	}
 }

@@ -10,7 +10,7 @@ public class StartTests : AppTest
 		var screen = RenderMainScreen();
 
 		Assert.Contains("No Items Yet", screen.Markup);
-		Assert.Equal("Total: 0 Scans, 0 Items", screen.Find("footer").TextContent.Trim());
+		Assert.Equal("Total: 0 Scans, 0 Items", Footer(screen));
 		Assert.Contains("Scan QR Code", screen.Markup);
 	}
 }
