@@ -135,14 +135,15 @@ public partial class QrCodeScanner : ContentPage
                 // ignored.
                 DataContext.IsBarcodeAlreadyScanned= true;
 
-                //The main thread is required:
-                MainThread.BeginInvokeOnMainThread(async () =>
+                //The main thread is required; awaiting it brings its failures to the catch below:
+                await MainThread.InvokeOnMainThreadAsync(async () =>
                 {
                     //Get the code found:
                     var barcodeResult = e.BarcodeResults.First();
 
                     //the empty check probably is not required but laving to be safe of multiple scans:
-                    if(string.IsNullOrEmpty(barcodeResult.RawValue.Trim())) { return; }
+                    // An empty read lets the next detection through, as the page stays open.
+                    if(string.IsNullOrEmpty(barcodeResult.RawValue?.Trim())) { DataContext.IsBarcodeAlreadyScanned = false; return; }
                     await _productService.AddCodeAsync(barcodeResult.RawValue);
                     _productService.RefreshTotalItems();
 

@@ -254,7 +254,7 @@ public static class SearchMethods
 
                 if (DataContext.HtQtys.ContainsKey(sku))
                 {
-                    var qty = (string)DataContext.HtQtys[code];
+                    var qty = (string)DataContext.HtQtys[sku];
                     descp = descp + " Snapshot Qty: " + qty;
                 }
                 else

@@ -39,6 +39,18 @@ namespace Microsoft.Maui.ApplicationModel
 			if (Looper.MainLooper is not { } looper || looper.IsCurrentThread) action();
 			else looper.Post(action);
 		}
+
+		/// <summary>Runs <paramref name="work"/> on the main thread; the task ends as it does.</summary>
+		public static Task InvokeOnMainThreadAsync(Func<Task> work)
+		{
+			var done = new TaskCompletionSource();
+			BeginInvokeOnMainThread(async () =>
+			{
+				try { await work(); done.SetResult(); }
+				catch (Exception e) { done.SetException(e); }
+			});
+			return done.Task;
+		}
 	}
 
 	public static class Browser

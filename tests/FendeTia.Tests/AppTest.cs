@@ -32,6 +32,8 @@ public abstract class AppTest : BunitContext, IAsyncLifetime
 		Services.AddFallbackServiceProvider(new AppServices());
 		DataContext.CountDetails.Clear();
 		DataContext.SelectedCountIndex = -1;
+		// The batch tag outlives a screen, as in one process it would; each test starts a new process's way.
+		typeof(DataContext).GetProperty(nameof(DataContext.BatchTag))!.SetValue(null, string.Empty);
 		Renderer.Dispatcher.InvokeAsync(() =>
 		{
 			Looper.PrepareMainLooper(SynchronizationContext.Current!);

@@ -2,6 +2,8 @@ using Bunit;
 using CommunityToolkit.Mvvm.Messaging;
 using FendeTia.Components.Layout;
 using FendeTia.Data;
+using FendeTia.Services;
+using FendeTia.Services.Contracts;
 using FendeTia.Services.Messages;
 using Microsoft.AspNetCore.Components.Web;
 using IElement = AngleSharp.Dom.IElement;
@@ -37,9 +39,9 @@ public class CountingTests : AppTest
 	}
 
 	[Fact]
-	public void TagCodeSetsTheBatchTagAndUnknownCodeIsRefused()
+	public void TagCodeSetsTheBatchTagAndUnknownOrUnreadableCodesAreRefused()
 	{
-		WriteSkuList(Widget);
+		WriteSkuList(Widget, "1009\tLoose Row\t1.00\tcase");
 		var alerts = new List<string>();
 		WeakReferenceMessenger.Default.Register<DisplayAlertMudBlazor>(alerts, (r, m) => ((List<string>)r).Add(m.Message));
 		var screen = RenderMainScreen();
@@ -48,12 +50,33 @@ public class CountingTests : AppTest
 		Type(screen, "777");
 		// The alert tone holds the main thread for a second, bUnit's whole default wait.
 		screen.WaitForAssertion(() => Assert.Contains("777 is not in the SKU list.", screen.Markup), TimeSpan.FromSeconds(5));
+		// A pack quantity that is no number makes the add fail; the failure is told, not dropped.
+		Type(screen, "1009");
+		screen.WaitForAssertion(() => Assert.Equal(2, alerts.Count));
 		Type(screen, "1001");
 		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 1 Items", Footer(screen)));
 
-		Assert.Equal(["777 is not in the SKU list."], alerts);
+		Assert.Equal("777 is not in the SKU list.", alerts[0]);
+		Assert.Contains("'case'", alerts[1]);
 		Assert.Equal("TAG:AISLE7", DataContext.CountDetails[0].SubBatchTag);
 		Assert.Equal("TAG:AISLE7", AppPreferences.Tag);
+	}
+
+	[Fact]
+	public async Task AChangeToldFromAnotherThreadReachesTheFooter()
+	{
+		WriteSkuList(Widget, Gadget);
+		var screen = RenderMainScreen();
+		Type(screen, "1002");
+		screen.WaitForAssertion(() => Assert.Equal("Total: 1 Scans, 6 Items", Footer(screen)));
+
+		await Task.Run(() =>
+		{
+			DataContext.CountDetails.Clear();
+			ServiceHelper.GetService<IProductService>()!.RefreshTotalItems();
+		});
+
+		screen.WaitForAssertion(() => Assert.Equal("Total: 0 Scans, 0 Items", Footer(screen)));
 	}
 
 	[Fact]

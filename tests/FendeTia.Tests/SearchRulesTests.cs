@@ -17,6 +17,8 @@ public class SearchRulesTests
 	[InlineData("072658000114", "Check Digit Stored Off")]  // ... without its check digit and zero
 	[InlineData("072658000113", null)]                    // a wrong check digit is no UPC
 	[InlineData("999999", null)]
+	[InlineData("-12345678901", null)]                    // twelve characters with a sign are no UPC-A
+	[InlineData("-123456789012", null)]                   // ... nor thirteen an EAN-13
 	public async Task CodesAreFoundByTheirRules(string code, string? expected)
 	{
 		var files = Directory.CreateTempSubdirectory("caldelia").FullName;

@@ -49,7 +49,7 @@ namespace FendeTia.Components.Other
       catch (Exception e)
       {
         // Scanner failures are shown as a native alert on the first window. Errors from adding a
-        // code are swallowed.
+        // code show in the app's own alert, from AddToListAsync.
         await Application.Current.Windows[0].Page.DisplayAlert("Error ", e.Message, "ok");
       }
     }
@@ -74,9 +74,11 @@ namespace FendeTia.Components.Other
           DataContext.SelectedCountIndex = 0;
         }
       }
-      catch
+      catch (Exception e)
       {
-        // ignore
+        // Shown as AddCodeAsync shows an unknown code; the field is still cleared below, ready
+        // for the next scan.
+        WeakReferenceMessenger.Default.Send<DisplayAlertMudBlazor>(new("Error ", e.Message, "OK"));
       }
       finally
       {

@@ -36,7 +36,9 @@ public class Home : ComponentBase
         // initial load are not missed.
         WeakReferenceMessenger.Default.Register<NotifyChangedCountDetailsList>(this, async (r, m) =>
         {
-            await RefreshItems();
+            // The list may change on another thread, so the refresh and its re-render run on the
+            // renderer's dispatcher.
+            await InvokeAsync(RefreshItems);
         });
 
         WeakReferenceMessenger.Default.Register<UpdatePercentValueMessage>(this, (r, m) =>
@@ -95,7 +97,8 @@ public class Home : ComponentBase
     {
         try
         {
-            BottomMessage = $"Total: {TotalScans} Scans, {TotalItems} Items";
+            // Quick-edit mode keeps its hint; the totals come back when the mode switches off.
+            BottomMessage = IsQuickEditMode ? "Tap to Scan Barcode by Camera" : $"Total: {TotalScans} Scans, {TotalItems} Items";
             if (!DataContext.CountDetails.Any())
                 return;
 

@@ -222,8 +222,9 @@ public static class StringExtensions
     {
         if (upca.Length != 12) return false;
         // The twelve digits are checked in two halves because twelve digits can overflow the Int32
-        // conversion in IsInteger. A minus sign in the second half still fails the check-digit
-        // step.
+        // conversion in IsInteger. IsInteger lets a minus sign lead each half, and the check-digit
+        // step takes digits only, so a sign there is refused first.
+        if (upca[0] == '-' || upca[6] == '-') return false;
         if (IsInteger(upca.Substring(0, 6)) != TypeCheckReturn.Valid) return false;
         if (IsInteger(upca.Substring(6, 6)) != TypeCheckReturn.Valid) return false;
         if (upca.Substring(0, 11) + GetUpcCheckDigit(upca.Substring(0, 11)) != upca) return false;
@@ -236,7 +237,8 @@ public static class StringExtensions
     {
         if (ean.Length != 13) return false;
         // This is split for the same overflow reason as IsUpca, with a six-digit half and a
-        // seven-digit half.
+        // seven-digit half, and a minus sign leading either half is refused as in IsUpca.
+        if (ean[0] == '-' || ean[6] == '-') return false;
         if (IsInteger(ean.Substring(0, 6)) != TypeCheckReturn.Valid) return false;
         if (IsInteger(ean.Substring(6, 7)) != TypeCheckReturn.Valid) return false;
         if (ean.Substring(0, 12) + GetUpcCheckDigit(ean.Substring(0, 12)) != ean) return false;
