@@ -1,7 +1,6 @@
 using MudBlazor;
 using FendeTia.Services.Contracts;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
 using Color = MudBlazor.Color;
 
@@ -26,8 +25,8 @@ namespace FendeTia.Components.Layout
       builder.AddAttribute(1, "ChildContent", (RenderFragment)(containerBuilder =>
       {
         containerBuilder.OpenComponent<MudProgressCircular>(2);
-        containerBuilder.AddComponentParameter(3, "Color", RuntimeHelpers.TypeCheck<Color>(Color.Secondary));
-        containerBuilder.AddComponentParameter(4, "Indeterminate", RuntimeHelpers.TypeCheck<bool>(true));
+        containerBuilder.AddComponentParameter(3, "Color", Color.Secondary);
+        containerBuilder.AddComponentParameter(4, "Indeterminate", true);
         containerBuilder.CloseComponent();
         containerBuilder.AddMarkupContent(5, "\r\n    <br>\r\n    ");
         containerBuilder.OpenComponent<MudText>(6);

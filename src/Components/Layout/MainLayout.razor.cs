@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
@@ -62,14 +61,14 @@ namespace FendeTia.Components.Layout
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
       builder.OpenComponent<MudThemeProvider>(0);
-      builder.AddComponentParameter(1, "IsDarkMode", RuntimeHelpers.TypeCheck<bool>(true));
+      builder.AddComponentParameter(1, "IsDarkMode", true);
       builder.CloseComponent();
       builder.AddMarkupContent(2, "\r\n");
       builder.OpenComponent<MudDialogProvider>(3);
-      builder.AddComponentParameter(4, "MaxWidth", RuntimeHelpers.TypeCheck<MaxWidth?>(MaxWidth.ExtraSmall));
+      builder.AddComponentParameter(4, "MaxWidth", MaxWidth.ExtraSmall);
       // With backdrop clicks disabled, a dialog closes only through its own buttons. This matters
       // for the typed-word confirmation.
-      builder.AddComponentParameter(5, "BackdropClick", RuntimeHelpers.TypeCheck<bool?>(false));
+      builder.AddComponentParameter(5, "BackdropClick", false);
       builder.CloseComponent();
       builder.AddMarkupContent(6, "\r\n");
       builder.OpenComponent<MudSnackbarProvider>(7);
@@ -79,26 +78,26 @@ namespace FendeTia.Components.Layout
       builder.AddAttribute(10, "ChildContent", (RenderFragment)(layoutBuilder =>
       {
         layoutBuilder.OpenComponent<MudAppBar>(11);
-        layoutBuilder.AddComponentParameter(12, "Elevation", RuntimeHelpers.TypeCheck<int>(0));
-        layoutBuilder.AddComponentParameter(13, "Dense", RuntimeHelpers.TypeCheck<bool>(true));
+        layoutBuilder.AddComponentParameter(12, "Elevation", 0);
+        layoutBuilder.AddComponentParameter(13, "Dense", true);
         layoutBuilder.AddAttribute(14, "ChildContent", (RenderFragment)(appBarBuilder =>
         {
           appBarBuilder.OpenComponent<MudIconButton>(15);
-          appBarBuilder.AddComponentParameter(16, "Icon", RuntimeHelpers.TypeCheck<string>("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 18h18v-2H3v2zm0-5h18v-2H3v2zm0-7v2h18V6H3z\"/>"));
-          appBarBuilder.AddComponentParameter(17, "Color", RuntimeHelpers.TypeCheck<Color>(Color.Inherit));
-          appBarBuilder.AddComponentParameter(18, "Edge", RuntimeHelpers.TypeCheck<Edge>(Edge.Start));
-          appBarBuilder.AddComponentParameter(19, "OnClick", RuntimeHelpers.TypeCheck<EventCallback<MouseEventArgs>>(EventCallback.Factory.Create<MouseEventArgs>(this, e => { DrawerToggle(); })));
+          appBarBuilder.AddComponentParameter(16, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 18h18v-2H3v2zm0-5h18v-2H3v2zm0-7v2h18V6H3z\"/>");
+          appBarBuilder.AddComponentParameter(17, "Color", Color.Inherit);
+          appBarBuilder.AddComponentParameter(18, "Edge", Edge.Start);
+          appBarBuilder.AddComponentParameter(19, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, e => { DrawerToggle(); }));
           appBarBuilder.CloseComponent();
           appBarBuilder.AddMarkupContent(20, "\r\n\r\n    ");
           appBarBuilder.OpenComponent<MudGrid>(21);
-          appBarBuilder.AddComponentParameter(22, "Justify", RuntimeHelpers.TypeCheck<Justify>(Justify.Center));
+          appBarBuilder.AddComponentParameter(22, "Justify", Justify.Center);
           appBarBuilder.AddAttribute(23, "ChildContent", (RenderFragment)(gridBuilder =>
           {
             gridBuilder.OpenComponent<MudItem>(24);
             gridBuilder.AddAttribute(25, "ChildContent", (RenderFragment)(itemBuilder =>
             {
               itemBuilder.OpenComponent<MudText>(26);
-              itemBuilder.AddComponentParameter(27, "Align", RuntimeHelpers.TypeCheck<Align>(Align.Center));
+              itemBuilder.AddComponentParameter(27, "Align", Align.Center);
               itemBuilder.AddComponentParameter(28, "Class", "ms-n8");
               itemBuilder.AddAttribute(29, "ChildContent", (RenderFragment)(textBuilder =>
               {
@@ -116,11 +115,11 @@ namespace FendeTia.Components.Layout
         layoutBuilder.CloseComponent();
         layoutBuilder.AddMarkupContent(33, "\r\n\r\n  ");
         layoutBuilder.OpenComponent<MudDrawer>(34);
-        layoutBuilder.AddComponentParameter(35, "Variant", RuntimeHelpers.TypeCheck<DrawerVariant>(DrawerVariant.Responsive));
+        layoutBuilder.AddComponentParameter(35, "Variant", DrawerVariant.Responsive);
         // Two-way bound: the drawer reports its own closes, for example on narrow screens, through
         // OpenChanged, keeping _drawerOpen in step.
-        layoutBuilder.AddComponentParameter(36, "Open", RuntimeHelpers.TypeCheck<bool>(_drawerOpen));
-        layoutBuilder.AddComponentParameter(37, "OpenChanged", RuntimeHelpers.TypeCheck<EventCallback<bool>>(EventCallback.Factory.Create<bool>(this, RuntimeHelpers.CreateInferredEventCallback(this, newState => _drawerOpen = newState, _drawerOpen))));
+        layoutBuilder.AddComponentParameter(36, "Open", _drawerOpen);
+        layoutBuilder.AddComponentParameter(37, "OpenChanged", EventCallback.Factory.Create<bool>(this, newState => _drawerOpen = newState));
         layoutBuilder.AddAttribute(38, "ChildContent", (RenderFragment)(drawerBuilder =>
         {
           drawerBuilder.OpenComponent<NavMenu>(39);

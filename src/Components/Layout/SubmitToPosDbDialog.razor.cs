@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
@@ -50,13 +49,13 @@ namespace FendeTia.Components.Layout
         // Immediate, so the note is current when Submit is clicked straight after typing.
         contentBuilder.AddComponentParameter(9, "Immediate", true);
         contentBuilder.AddComponentParameter(10, "Value", Note);
-        contentBuilder.AddComponentParameter(11, "ValueChanged", EventCallback.Factory.Create<string>(this, RuntimeHelpers.CreateInferredEventCallback(this, value => Note = value, Note)));
+        contentBuilder.AddComponentParameter(11, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Note = value));
         contentBuilder.CloseComponent();
       }));
       builder.AddAttribute(12, "DialogActions", (RenderFragment)(actionsBuilder =>
       {
         actionsBuilder.OpenComponent<MudButton>(13);
-        actionsBuilder.AddComponentParameter(14, "OnClick", RuntimeHelpers.TypeCheck<EventCallback<MouseEventArgs>>(EventCallback.Factory.Create<MouseEventArgs>(this, Cancel)));
+        actionsBuilder.AddComponentParameter(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
         actionsBuilder.AddAttribute(15, "ChildContent", (RenderFragment)(buttonBuilder =>
         {
           buttonBuilder.AddContent(16, "Cancel");
@@ -64,9 +63,9 @@ namespace FendeTia.Components.Layout
         actionsBuilder.CloseComponent();
         actionsBuilder.AddMarkupContent(17, "\r\n    ");
         actionsBuilder.OpenComponent<MudButton>(18);
-        actionsBuilder.AddComponentParameter(19, "Color", RuntimeHelpers.TypeCheck<Color>(Color.Success));
-        actionsBuilder.AddComponentParameter(20, "Variant", RuntimeHelpers.TypeCheck<Variant>(Variant.Filled));
-        actionsBuilder.AddComponentParameter(21, "OnClick", RuntimeHelpers.TypeCheck<EventCallback<MouseEventArgs>>(EventCallback.Factory.Create<MouseEventArgs>(this, Submit)));
+        actionsBuilder.AddComponentParameter(19, "Color", Color.Success);
+        actionsBuilder.AddComponentParameter(20, "Variant", Variant.Filled);
+        actionsBuilder.AddComponentParameter(21, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Submit));
         actionsBuilder.AddAttribute(22, "ChildContent", (RenderFragment)(buttonBuilder =>
         {
           buttonBuilder.AddContent(23, "Submit");

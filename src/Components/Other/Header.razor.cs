@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.CompilerServices;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
@@ -97,53 +96,53 @@ namespace FendeTia.Components.Other
     {
       builder.OpenComponent<MudGrid>(0);
       // The widths 8 + 2 + 2 use all 12 columns of the grid row.
-      builder.AddComponentParameter(1, "Spacing", RuntimeHelpers.TypeCheck<int>(3));
+      builder.AddComponentParameter(1, "Spacing", 3);
       builder.AddAttribute(2, "ChildContent", (RenderFragment)(gridBuilder =>
       {
         gridBuilder.OpenComponent<MudItem>(3);
-        gridBuilder.AddComponentParameter(4, "xs", RuntimeHelpers.TypeCheck<int>(8));
+        gridBuilder.AddComponentParameter(4, "xs", 8);
         gridBuilder.AddAttribute(5, "ChildContent", (RenderFragment)(itemBuilder =>
         {
           itemBuilder.OpenComponent<MudTextField<string>>(6);
           itemBuilder.AddComponentParameter(7, "Placeholder", "Scan or type code");
-          itemBuilder.AddComponentParameter(8, "Variant", RuntimeHelpers.TypeCheck<Variant>(Variant.Outlined));
-          itemBuilder.AddComponentParameter(9, "Margin", RuntimeHelpers.TypeCheck<Margin>(Margin.Dense));
-          itemBuilder.AddComponentParameter(10, "Immediate", RuntimeHelpers.TypeCheck<bool>(true));
-          itemBuilder.AddComponentParameter(11, "FullWidth", RuntimeHelpers.TypeCheck<bool>(true));
-          itemBuilder.AddComponentParameter(12, "OnKeyDown", RuntimeHelpers.TypeCheck<EventCallback<KeyboardEventArgs>>(EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyPressed)));
-          itemBuilder.AddComponentParameter(13, "Value", RuntimeHelpers.TypeCheck<string>(Search));
-          itemBuilder.AddComponentParameter(14, "ValueChanged", RuntimeHelpers.TypeCheck<EventCallback<string>>(EventCallback.Factory.Create<string>(this, RuntimeHelpers.CreateInferredEventCallback(this, value => Search = value, Search))));
+          itemBuilder.AddComponentParameter(8, "Variant", Variant.Outlined);
+          itemBuilder.AddComponentParameter(9, "Margin", Margin.Dense);
+          itemBuilder.AddComponentParameter(10, "Immediate", true);
+          itemBuilder.AddComponentParameter(11, "FullWidth", true);
+          itemBuilder.AddComponentParameter(12, "OnKeyDown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyPressed));
+          itemBuilder.AddComponentParameter(13, "Value", Search);
+          itemBuilder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Search = value));
           itemBuilder.AddComponentReferenceCapture(15, component => txtSearchBox = (MudTextField<string>)component);
           itemBuilder.CloseComponent();
         }));
         gridBuilder.CloseComponent();
         gridBuilder.AddMarkupContent(16, "\r\n  ");
         gridBuilder.OpenComponent<MudItem>(17);
-        gridBuilder.AddComponentParameter(18, "xs", RuntimeHelpers.TypeCheck<int>(2));
+        gridBuilder.AddComponentParameter(18, "xs", 2);
         gridBuilder.AddComponentParameter(19, "Class", "align-self-center");
         gridBuilder.AddAttribute(20, "ChildContent", (RenderFragment)(itemBuilder =>
         {
           itemBuilder.OpenComponent<MudIconButton>(21);
-          itemBuilder.AddComponentParameter(22, "OnClick", RuntimeHelpers.TypeCheck<EventCallback<MouseEventArgs>>(EventCallback.Factory.Create<MouseEventArgs>(this, AddToListAsync)));
-          itemBuilder.AddComponentParameter(23, "Variant", RuntimeHelpers.TypeCheck<Variant>(Variant.Filled));
-          itemBuilder.AddComponentParameter(24, "Icon", RuntimeHelpers.TypeCheck<string>("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M14 2H6c-1.1 0-1.99.9-1.99 2L4 20c0 1.1.89 2 1.99 2H18c1.1 0 2-.9 2-2V8l-6-6zm2 14h-3v3h-2v-3H8v-2h3v-3h2v3h3v2zm-3-7V3.5L18.5 9H13z\"/>"));
-          itemBuilder.AddComponentParameter(25, "Color", RuntimeHelpers.TypeCheck<Color>(Color.Info));
-          itemBuilder.AddComponentParameter(26, "Size", RuntimeHelpers.TypeCheck<Size>(Size.Medium));
+          itemBuilder.AddComponentParameter(22, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, AddToListAsync));
+          itemBuilder.AddComponentParameter(23, "Variant", Variant.Filled);
+          itemBuilder.AddComponentParameter(24, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M14 2H6c-1.1 0-1.99.9-1.99 2L4 20c0 1.1.89 2 1.99 2H18c1.1 0 2-.9 2-2V8l-6-6zm2 14h-3v3h-2v-3H8v-2h3v-3h2v3h3v2zm-3-7V3.5L18.5 9H13z\"/>");
+          itemBuilder.AddComponentParameter(25, "Color", Color.Info);
+          itemBuilder.AddComponentParameter(26, "Size", Size.Medium);
           itemBuilder.CloseComponent();
         }));
         gridBuilder.CloseComponent();
         gridBuilder.AddMarkupContent(27, "\r\n  ");
         gridBuilder.OpenComponent<MudItem>(28);
-        gridBuilder.AddComponentParameter(29, "xs", RuntimeHelpers.TypeCheck<int>(2));
+        gridBuilder.AddComponentParameter(29, "xs", 2);
         gridBuilder.AddComponentParameter(30, "Class", "align-self-center");
         gridBuilder.AddAttribute(31, "ChildContent", (RenderFragment)(itemBuilder =>
         {
           itemBuilder.OpenComponent<MudIconButton>(32);
-          itemBuilder.AddComponentParameter(33, "OnClick", RuntimeHelpers.TypeCheck<EventCallback<MouseEventArgs>>(EventCallback.Factory.Create<MouseEventArgs>(this, QrCodeScanner)));
-          itemBuilder.AddComponentParameter(34, "Variant", RuntimeHelpers.TypeCheck<Variant>(Variant.Filled));
-          itemBuilder.AddComponentParameter(35, "Icon", RuntimeHelpers.TypeCheck<string>("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><circle cx=\"12\" cy=\"12\" r=\"3.2\"/><path d=\"M9 2L7.17 4H4c-1.1 0-2 .9-2 2v12c0 1.1.9 2 2 2h16c1.1 0 2-.9 2-2V6c0-1.1-.9-2-2-2h-3.17L15 2H9zm3 15c-2.76 0-5-2.24-5-5s2.24-5 5-5 5 2.24 5 5-2.24 5-5 5z\"/>"));
-          itemBuilder.AddComponentParameter(36, "Color", RuntimeHelpers.TypeCheck<Color>(Color.Info));
-          itemBuilder.AddComponentParameter(37, "Size", RuntimeHelpers.TypeCheck<Size>(Size.Medium));
+          itemBuilder.AddComponentParameter(33, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, QrCodeScanner));
+          itemBuilder.AddComponentParameter(34, "Variant", Variant.Filled);
+          itemBuilder.AddComponentParameter(35, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><circle cx=\"12\" cy=\"12\" r=\"3.2\"/><path d=\"M9 2L7.17 4H4c-1.1 0-2 .9-2 2v12c0 1.1.9 2 2 2h16c1.1 0 2-.9 2-2V6c0-1.1-.9-2-2-2h-3.17L15 2H9zm3 15c-2.76 0-5-2.24-5-5s2.24-5 5-5 5 2.24 5 5-2.24 5-5 5z\"/>");
+          itemBuilder.AddComponentParameter(36, "Color", Color.Info);
+          itemBuilder.AddComponentParameter(37, "Size", Size.Medium);
           itemBuilder.CloseComponent();
         }));
         gridBuilder.CloseComponent();
