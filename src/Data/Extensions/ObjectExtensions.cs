@@ -7,16 +7,16 @@ public static class ObjectExtensions
     /// <summary>
     /// Any conversion failure, including overflow past int range, gives 0.
     /// </summary>
-    public static int ConvertToInt(this object I){try{return Convert.ToInt32(ConvertToDecimal(I));} catch{return 0;}}
+    public static int ConvertToInt(this object value){try{return Convert.ToInt32(ConvertToDecimal(value));} catch{return 0;}}
     public static decimal ConvertToDecimal(this object Money)
     {
         if (Money == null) return 0;
         // Turns currency text into a number, so "$ (1,234.50)" becomes "-1234.50"; the text "True"
         // counts as 1.
-        string Outptut = Money.ToString().Replace("$ ", "").Replace("$", "").Replace("(", "-").Replace(")", "").Replace(",", "");
-        if (Outptut == "True") return 1;
-        Outptut = Outptut.FixIncompleteValue();
-        if (Outptut == "") Outptut = "0";
-        return Convert.ToDecimal(Outptut);
+        string output = Money.ToString().Replace("$ ", "").Replace("$", "").Replace("(", "-").Replace(")", "").Replace(",", "");
+        if (output == "True") return 1;
+        output = output.FixIncompleteValue();
+        if (output == "") output = "0";
+        return Convert.ToDecimal(output);
     }
 }

@@ -84,7 +84,7 @@ public static class StringExtensions
         // the Int32 conversion.
         try
         {
-            var dummy = Convert.ToInt32(str);
+            _ = Convert.ToInt32(str);
         }
         catch
         {
